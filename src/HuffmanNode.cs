@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+internal sealed class HuffmanNode
+{
+    internal bool IsLeaf;
+    internal ushort Value;
+    internal HuffmanNode Left;
+    internal HuffmanNode Right;
+}
