@@ -66,5 +66,13 @@ namespace Cyotek.ColorPaletteEditor.Client.Properties
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static string USAGE_COUNT_TEMPLATE
+        {
+            get
+            {
+                return ResourceManager.GetString("USAGE_COUNT_TEMPLATE", resourceCulture);
+            }
+        }
     }
 }

@@ -15,6 +15,8 @@ namespace Cyotek.ColorPaletteEditor.Client
 {
   static partial class Startup
   {
+    private const string PLUGIN_PATH = "plugins";
+
     #region Methods
 
     [STAThread]

@@ -16,9 +16,9 @@ namespace Cyotek.ColorPaletteEditor.Client
 
       statusBar = ServiceManager.Current.Application.StatusBar;
 
-      statusBar.AddLabel("Size", string.Empty);
-      statusBar.AddLabel("GridSize", string.Empty);
-      statusBar.AddLabel("Modified", string.Empty);
+      statusBar.AddLabel("ColorCount", string.Empty);
+      statusBar.AddLabel("TotalCount", string.Empty);
+      statusBar.AddLabel("ColorSerializer", string.Empty);
 
       HookUpServices_FormatStatusbar();
     }

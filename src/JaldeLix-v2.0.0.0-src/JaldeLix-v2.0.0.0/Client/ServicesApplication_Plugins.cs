@@ -6,6 +6,8 @@ namespace Cyotek.ColorPaletteEditor.Client
 {
   internal static partial class SerializerLoader
   {
+    private const string PLUGIN_PATH = "plugins";
+
     #region Methods
 
     public static void LoadPlugins()
