@@ -115,7 +115,7 @@ namespace Cyotek.ApplicationServices
 
       form.InitializeForm();
 
-      fileName = mode == StartupMode.File ? Environment.GetCommandLineArgs().Skip(1).LastOrDefault() : null;
+      fileName = mode == StartupMode.File ? Environment.GetCommandLineArgs().Skip(1).FirstOrDefault() : null;
 
       if (fileName == null || fileName.StartsWith("-") || !form.OpenFileAsync(fileName).Result)
       {

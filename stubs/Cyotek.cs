@@ -15,7 +15,7 @@ namespace Cyotek
     {
       if (_texts == null)
       {
-        string fileName = Path.Combine(Path.GetDirectoryName(typeof(TranslationProvider).Assembly.Location), "Translations.txt");
+        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Translations.txt");
 
         _texts = new Dictionary<string, string>();
 
