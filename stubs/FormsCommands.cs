@@ -34,18 +34,6 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
     }
   }
 
-  public class AddinManagerCommand : Command
-  {
-    public AddinManagerCommand()
-      : base("&Add-in manager...")
-    {
-    }
-
-    public override void Execute(CommandSource source, params object[] args)
-    {
-    }
-  }
-
   public class ExternalToolsConfigurationCommand : Command
   {
     public ExternalToolsConfigurationCommand()
