@@ -363,6 +363,6 @@ namespace Cyotek.ApplicationServices.Windows.Forms
 
     private IEnumerable<Control> GetControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(this.GetControls(c)));
 
-    private void UpdateTitle() => this.Text = string.Format("{0}{1} - {2}", Path.GetFileName(this.FileName ?? "Untitled"), this.IsDirty ? "*" : string.Empty, System.Windows.Forms.Application.ProductName);
+    private void UpdateTitle() => this.Text = string.Format("{0}{1} - {2}", Path.GetFileName(this.FileName ?? "Untitled"), this.IsDirty ? "*" : string.Empty, this.Application.ProductName);
   }
 }

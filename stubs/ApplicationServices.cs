@@ -84,9 +84,9 @@ namespace Cyotek.ApplicationServices
 
     public IMenuCollection ContextMenus => this.Form.ContextMenus;
 
-    public string ProductName => System.Windows.Forms.Application.ProductName;
+    public string ProductName => this.MainForm.GetType().Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product;
 
-    public string ProductVersion => System.Windows.Forms.Application.ProductVersion;
+    public string ProductVersion => this.MainForm.GetType().Assembly.GetName().Version.ToString();
 
     public static void InstallNativeSearchDirectory()
     {

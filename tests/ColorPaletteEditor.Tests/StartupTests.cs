@@ -20,7 +20,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
     [Fact]
     public void Start_ShowsWindowWithMenusToolbarsViewsAndBlackSwatch()
     {
-      _program.Run(() =>
+      _program.Answer(DialogResult.No, () =>
       {
         var form = _program.Form;
 

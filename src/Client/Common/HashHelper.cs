@@ -57,6 +57,7 @@ namespace Cyotek.ColorPaletteEditor.Client
                 }
                 else
                 {
+                    result = false;
                     MessageWindow.Show(description, TranslationProvider.Translate("NewClientHandler_TypeMismatch_Title"), System.Windows.Forms.MessageBoxIcon.Error);
                 }
             }
