@@ -1,8 +1,15 @@
 // Stand-in for the maker's framework library Cyotek.ApplicationServices.Windows.Forms.Commands.
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Cyotek.ApplicationServices.Commands;
+using Cyotek.ApplicationServices.Windows.Forms.Commands;
+using Cyotek.Windows.Forms;
+using Cyotek.Windows.Forms.IndirectUi;
 
 namespace Cyotek.ApplicationServices.Windows.Forms.Commands
 {
@@ -31,6 +38,16 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
 
     public override void Execute(CommandSource source, params object[] args)
     {
+      Form.ShowOptions("Settings");
+
+      using (OptionsDialog dialog = new OptionsDialog(ServiceManager.Current.GetService<UiSettingGroupPageCollection>()))
+      {
+        if (dialog.Run())
+        {
+          Form.ReloadSettings();
+          Theme.Apply(Form, Form.Settings.Theme);
+        }
+      }
     }
   }
 
@@ -41,8 +58,25 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
     {
     }
 
+    /// <summary>Sets the tools (one "title|command|arguments" an argument, {file} standing for the open file's name), else edits them in a dialog.</summary>
     public override void Execute(CommandSource source, params object[] args)
     {
+      if (args.Length != 0)
+      {
+        Form.Settings.ExternalTools = args.Cast<string>().ToArray();
+        Form.Settings.Save();
+      }
+      else
+      {
+        UiSettingGroup group = new UiSettingGroup("Tools", this.Text.Replace("&", string.Empty).TrimEnd('.'));
+
+        group.Settings.Add(new StringListUiSetting { Name = nameof(ApplicationSettings.ExternalTools), Text = TranslationProvider.Translate("Tools:"), Value = Form.Settings.ExternalTools, HintText = TranslationProvider.Translate("ExternalToolsHint") });
+
+        using (OptionsDialog dialog = new OptionsDialog(new[] { new UiSettingGroupPage("Tools", group.Text, null) { Groups = { group } } }))
+        {
+          dialog.Run();
+        }
+      }
     }
   }
 
@@ -77,8 +111,15 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
     {
     }
 
+    /// <summary>Recolours the window with the theme named by args[0] and keeps it.</summary>
     public override void Execute(CommandSource source, params object[] args)
     {
+      if (args.Length != 0)
+      {
+        Form.Settings.Theme = (string)args[0];
+        Form.Settings.Save();
+        Theme.Apply(Form, Form.Settings.Theme);
+      }
     }
   }
 
@@ -89,11 +130,47 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
     {
     }
 
-    public IMenu Menu { get; set; }
+    private IMenu _menu;
 
+    /// <summary>The menu holding this command's item; when it opens, the item lists the views.</summary>
+    public IMenu Menu
+    {
+      get => _menu;
+      set
+      {
+        _menu = value;
+        Form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.DropDownItems == value.Items).DropDownOpening += (sender, e) =>
+        {
+          ToolStripMenuItem item = _menu.Items.OfType<ToolStripMenuItem>().First(i => i.Tag == this);
+
+          item.DropDownItems.Clear();
+
+          foreach (ApplicationView view in Form.Views)
+          {
+            item.DropDownItems.Add(view.Text, null, (s, a) => this.Execute(CommandSource.Menu, view.Name));
+          }
+        };
+      }
+    }
+
+    /// <summary>Brings the view named by args[0] to the front.</summary>
     public override void Execute(CommandSource source, params object[] args)
     {
+      if (args.Length != 0)
+      {
+        Form.ActivateView((string)args[0]);
+      }
     }
+  }
+
+  public class AboutCommand : Command
+  {
+    public AboutCommand()
+      : base("&About...")
+    {
+    }
+
+    public override void Execute(CommandSource source, params object[] args) => MessageWindow.Show(string.Format("{0}\n{1} {2}", Form.Application.ProductName, TranslationProvider.Translate("Version"), Form.Application.ProductVersion), this.Text.Replace("&", string.Empty).TrimEnd('.'), MessageBoxIcon.Information);
   }
 }
 
@@ -101,16 +178,30 @@ namespace Cyotek.ApplicationServices.Windows.Forms
 {
   public static class CommandBars
   {
-    public static void CreateHelpMenu()
-    {
-    }
+    public static void CreateHelpMenu() => ServiceManager.Current.Application.MainMenu.AddMenu("menu.Help", TranslationProvider.Translate("&Help")).AddMenuItem(ServiceManager.Current.CommandManager[typeof(AboutCommand)]);
   }
 
+  public enum ThemeName
+  {
+    Light,
+    Dark
+  }
+
+  /// <summary>Colours the window, its tool strips and their panels; the other controls take the window's colours.</summary>
   public static class Theme
   {
     public static void Apply(Form form, string name)
     {
+      bool dark = name == nameof(ThemeName.Dark);
+
+      foreach (Control control in new[] { form }.Concat(GetControls(form).Where(c => c is System.Windows.Forms.ToolStrip || c is ToolStripPanel || c is ToolStripContentPanel)))
+      {
+        control.BackColor = dark ? Color.FromArgb(45, 45, 48) : Color.Empty;
+        control.ForeColor = dark ? Color.Gainsboro : Color.Empty;
+      }
     }
+
+    private static IEnumerable<Control> GetControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(GetControls(c)));
   }
 
   /// <summary>Lists the recent files; choosing one runs the command with its name.</summary>
@@ -131,12 +222,55 @@ namespace Cyotek.ApplicationServices.Windows.Forms
     }
   }
 
+  /// <summary>Lists the external tools (Settings.ExternalTools); choosing one starts it with the open file's name for {file}.</summary>
   public class ExternalToolCommandToolStripMenuItem : ToolStripMenuItem
   {
+    public ExternalToolCommandToolStripMenuItem()
+      : base(TranslationProvider.Translate("&Run tool"))
+    {
+      this.DropDownItems.Add(string.Empty);
+      this.DropDownOpening += (sender, e) =>
+      {
+        this.DropDownItems.Clear();
+
+        foreach (string[] tool in ServiceManager.Current.Settings.ExternalTools.Select(t => t.Split('|')))
+        {
+          this.DropDownItems.Add(tool[0], null, (s, a) => Start(tool[1], tool.Length > 2 ? tool[2] : string.Empty));
+        }
+      };
+    }
+
+    private static void Start(string command, string arguments)
+    {
+      try
+      {
+        Process.Start(new ProcessStartInfo(command, arguments.Replace("{file}", ((ApplicationForm)ServiceManager.Current.Application.MainForm).FileName)) { UseShellExecute = false })?.Dispose();
+      }
+      catch (Exception ex)
+      {
+        MessageWindow.Show(ex);
+      }
+    }
   }
 
+  /// <summary>Lists the themes; choosing one runs <see cref="ThemeCommand"/> with its name.</summary>
   public class ThemeCommandToolStripMenuItem : ToolStripMenuItem
   {
+    public ThemeCommandToolStripMenuItem()
+    {
+      foreach (string name in Enum.GetNames(typeof(ThemeName)))
+      {
+        this.DropDownItems.Add(TranslationProvider.Translate(name), null, (sender, e) => ServiceManager.Current.CommandManager[typeof(ThemeCommand)].Execute(CommandSource.Menu, name)).Name = name;
+      }
+
+      this.DropDownOpening += (sender, e) =>
+      {
+        foreach (ToolStripMenuItem item in this.DropDownItems)
+        {
+          item.Checked = item.Name == ServiceManager.Current.Settings.Theme;
+        }
+      };
+    }
   }
 }
 
@@ -146,8 +280,23 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Settings
 
   public static class SettingsPages
   {
-    public static UiSettingGroupPage CreateGeneralPage() => new UiSettingGroupPage("General", TranslationProvider.Translate("General"), null);
+    public static UiSettingGroupPage CreateGeneralPage()
+    {
+      UiSettingGroup group = new UiSettingGroup("RecentFiles", TranslationProvider.Translate("Recent files"));
 
-    public static UiSettingGroupPage CreateAppearancePage() => new UiSettingGroupPage("Appearance", TranslationProvider.Translate("Appearance"), null);
+      group.Settings.Add(new IntegerUiSetting { Name = nameof(ApplicationSettings.RecentFilesLimit), Text = TranslationProvider.Translate("Number of files to list:", 'n'), Value = ServiceManager.Current.Settings.RecentFilesLimit, Minimum = 0, Maximum = 50 });
+
+      return new UiSettingGroupPage("General", TranslationProvider.Translate("General"), null) { Groups = { group } };
+    }
+
+    public static UiSettingGroupPage CreateAppearancePage()
+    {
+      UiSettingGroup group = new UiSettingGroup("Theme", TranslationProvider.Translate("Theme"));
+
+      Enum.TryParse(ServiceManager.Current.Settings.Theme, out ThemeName theme);
+      group.Settings.Add(new EnumUiSetting<ThemeName> { Name = nameof(ApplicationSettings.Theme), Text = TranslationProvider.Translate("Theme:", 't'), Value = theme });
+
+      return new UiSettingGroupPage("Appearance", TranslationProvider.Translate("Appearance"), null) { Groups = { group } };
+    }
   }
 }
