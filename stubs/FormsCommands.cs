@@ -170,7 +170,13 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
     {
     }
 
-    public override void Execute(CommandSource source, params object[] args) => MessageWindow.Show(string.Format("{0}\n{1} {2}", Form.Application.ProductName, TranslationProvider.Translate("Version"), Form.Application.ProductVersion), this.Text.Replace("&", string.Empty).TrimEnd('.'), MessageBoxIcon.Information);
+    /// <summary>Shows the name and version of the product (the main window's assembly).</summary>
+    public override void Execute(CommandSource source, params object[] args)
+    {
+      FileVersionInfo product = FileVersionInfo.GetVersionInfo(Form.GetType().Assembly.Location);
+
+      MessageWindow.Show(string.Format("{0}\n{1} {2}", product.ProductName, TranslationProvider.Translate("Version"), product.ProductVersion), this.Text.Replace("&", string.Empty).TrimEnd('.'), MessageBoxIcon.Information);
+    }
   }
 }
 

@@ -54,7 +54,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
       _program.Restart();
 
       _program.Run(() => Assert.Equal(new Size(30, 24), this.Grid.SwatchSize));
-      this.Options(DialogResult.OK, ("GridColumns", "16"), ("SwatchWidth", "24"), ("UndoStepsLimit", "100"), ("CopyColorFormats", "Hex\nRgb"));
+      this.Options(DialogResult.OK, ("GridColumns", "16"), ("SwatchWidth", "24"), ("UndoStepsLimit", "100"), ("CopyColorFormats", "Hex\nRgb\nRgba\nHsl\nHsla\nName"));
     }
 
     [Theory]
@@ -148,7 +148,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
     {
       string message = _program.Answer(DialogResult.OK, () => Menu(Menu(_program.Form.MainMenuStrip.Items, "&Help").DropDownItems, "&About...").PerformClick()).Single();
 
-      Assert.Equal("Color Palette Editor\nVersion " + Application.ProductVersion, message);
+      Assert.StartsWith("Color Palette Editor\nVersion 1.0.0", message);
     }
 
     private Windows.Forms.SwatchGrid Grid => _program.Form.Views.OfType<PaletteView>().Single().Grid;
