@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -52,6 +53,31 @@ namespace Cyotek.ColorPaletteEditor.ApplicationServices.Views
           return true;
         case ApplicationAction.Redo:
           undoManager.Redo();
+          return true;
+        case ApplicationAction.Cut:
+        case ApplicationAction.Copy:
+        case ApplicationAction.Delete:
+          ColorEntry entry = Swatches.Selected;
+
+          if (entry != null && action != ApplicationAction.Delete)
+          {
+            Clipboard.SetText(entry.ToString());
+          }
+
+          if (entry != null && action != ApplicationAction.Copy)
+          {
+            App.Palette.RemoveAt(Swatches.Index);
+          }
+
+          return true;
+        case ApplicationAction.Paste:
+          List<ColorEntry> entries = Swatches.Parse(Clipboard.GetText());
+
+          if (entries.Count != 0)
+          {
+            Swatches.InsertAfterSelection(entries);
+          }
+
           return true;
         default:
           return false;
