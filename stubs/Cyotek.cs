@@ -81,6 +81,9 @@ namespace Cyotek
 
     public static List<Assembly> Assemblies { get; } = new List<Assembly>();
 
+    /// <summary>The names of what each plug-in assembly adds, as the program finds them.</summary>
+    public static Dictionary<Assembly, string[]> Addins { get; } = new Dictionary<Assembly, string[]>();
+
     public static void AddAssemblyPath(string path) => _paths.Add(path);
 
     public static void LoadAssemblies(string path)

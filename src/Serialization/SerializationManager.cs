@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Cyotek.ApplicationServices;
 using Cyotek.Windows.Forms;
@@ -67,12 +68,12 @@ namespace Cyotek.ColorPaletteEditor.Serialization
     /// <summary>Adds the serializers of the plug-in assemblies loaded from the given folder.</summary>
     public static void LoadCustom(string path)
     {
-      foreach (Type type in PluginManager.Assemblies.Where(a => Path.GetDirectoryName(a.Location) == Path.GetFullPath(path)).SelectMany(a => a.GetTypes()))
+      foreach (Assembly assembly in PluginManager.Assemblies.Where(a => File.Exists(a.Location) && Path.GetDirectoryName(a.Location) == Path.GetFullPath(path)))
       {
-        if (!type.IsAbstract && typeof(ColorContainerSerializer).IsAssignableFrom(type))
-        {
-          SerializationManager.All.Add(new WrappedSerializer((ColorContainerSerializer)Activator.CreateInstance(type)));
-        }
+        ColorContainerSerializer[] serializers = assembly.GetTypes().Where(t => !t.IsAbstract && typeof(ColorContainerSerializer).IsAssignableFrom(t)).Select(t => (ColorContainerSerializer)Activator.CreateInstance(t)).ToArray();
+
+        SerializationManager.All.AddRange(serializers.Select(s => new WrappedSerializer(s)));
+        PluginManager.Addins[assembly] = serializers.Select(s => s.Name).ToArray();
       }
     }
 
