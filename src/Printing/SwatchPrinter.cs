@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using Cyotek;
 
 namespace Cyotek.ColorPaletteEditor
 {
@@ -40,5 +41,69 @@ namespace Cyotek.ColorPaletteEditor
     public PrintDocument Document { get; } = new PrintDocument();
 
     public PrintSettings Settings { get; set; } = new PrintSettings();
+
+    private int _index;
+
+    public SwatchPrinter()
+    {
+      this.Document.BeginPrint += (sender, e) => _index = 0;
+      this.Document.PrintPage += this.PrintPage;
+    }
+
+    /// <summary>Draws the title, the column headers and as many swatches as the page holds, from where the last page stopped.</summary>
+    private void PrintPage(object sender, PrintPageEventArgs e)
+    {
+      PrintSettings settings = this.Settings;
+      Graphics g = e.Graphics;
+      Rectangle bounds = e.MarginBounds;
+      int padding = settings.Padding;
+      int swatchWidth = bounds.Width / 4;
+      float y = bounds.Top;
+      string[] headers = { "Color", "Hex", "RGB", "Name" };
+
+      using (Brush textBrush = new SolidBrush(settings.TextColor))
+      using (Pen borderPen = new Pen(settings.BorderColor))
+      using (Pen innerPen = new Pen(settings.InnerBorderColor))
+      {
+        g.DrawString(this.Title ?? settings.Title ?? string.Empty, settings.TitleFont, textBrush, bounds.Left, y);
+        y += settings.TitleFont.GetHeight(g) + padding * 2;
+
+        for (int i = 0; i < headers.Length; i++)
+        {
+          g.DrawString(TranslationProvider.Translate(headers[i]), settings.HeaderFont, textBrush, bounds.Left + i * swatchWidth + (i == 0 ? 0 : padding), y);
+        }
+
+        y += settings.HeaderFont.GetHeight(g) + padding;
+
+        float rowHeight = Math.Max(settings.SwatchHeight, settings.BodyFont.GetHeight(g));
+        int count = this.ColorPalette?.Count ?? 0;
+        int first = _index;
+
+        while (_index < count && (_index == first || y + rowHeight <= bounds.Bottom))
+        {
+          ColorEntry entry = this.ColorPalette[_index];
+          Rectangle swatch = new Rectangle(bounds.Left, (int)y, swatchWidth, (int)rowHeight);
+          string[] values = { ColorFormatter.Format(entry, "Hex"), ColorFormatter.Format(entry, "Rgb"), ColorFormatter.Format(entry, "Name") };
+
+          using (Brush brush = new SolidBrush(entry.Color))
+          {
+            g.FillRectangle(brush, swatch);
+          }
+
+          g.DrawRectangle(innerPen, swatch.X + 1, swatch.Y + 1, swatch.Width - 2, swatch.Height - 2);
+          g.DrawRectangle(borderPen, swatch);
+
+          for (int i = 0; i < values.Length; i++)
+          {
+            g.DrawString(values[i], settings.BodyFont, textBrush, bounds.Left + (i + 1) * swatchWidth + padding, y + (rowHeight - settings.BodyFont.GetHeight(g)) / 2);
+          }
+
+          y += rowHeight + padding;
+          _index++;
+        }
+
+        e.HasMorePages = _index < count;
+      }
+    }
   }
 }
