@@ -65,7 +65,7 @@ namespace Cyotek.ColorPaletteEditor
       using (Pen borderPen = new Pen(settings.BorderColor))
       using (Pen innerPen = new Pen(settings.InnerBorderColor))
       {
-        g.DrawString(this.Title ?? settings.Title ?? string.Empty, settings.TitleFont, textBrush, bounds.Left, y);
+        g.DrawString(this.Title ?? settings.Title ?? TranslationProvider.Translate("Untitled"), settings.TitleFont, textBrush, bounds.Left, y);
         y += settings.TitleFont.GetHeight(g) + padding * 2;
 
         for (int i = 0; i < headers.Length; i++)
