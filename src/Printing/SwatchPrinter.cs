@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using Cyotek;
 
@@ -48,6 +49,18 @@ namespace Cyotek.ColorPaletteEditor
     {
       this.Document.BeginPrint += (sender, e) => _index = 0;
       this.Document.PrintPage += this.PrintPage;
+      this.Document.QueryPageSettings += (sender, e) =>
+      {
+        // Mono's preview sizes its pages by the paper alone: give it the paper turned for landscape
+        if (e.PageSettings.Landscape && this.Document.PrintController?.IsPreview == true)
+        {
+          PaperSize paper = e.PageSettings.PaperSize;
+
+          e.PageSettings = (PageSettings)e.PageSettings.Clone();
+          e.PageSettings.Landscape = false;
+          e.PageSettings.PaperSize = new PaperSize(paper.PaperName, paper.Height, paper.Width);
+        }
+      };
     }
 
     /// <summary>Draws the title, the column headers and as many swatches as the page holds, from where the last page stopped.</summary>
@@ -65,12 +78,12 @@ namespace Cyotek.ColorPaletteEditor
       using (Pen borderPen = new Pen(settings.BorderColor))
       using (Pen innerPen = new Pen(settings.InnerBorderColor))
       {
-        g.DrawString(this.Title ?? settings.Title ?? TranslationProvider.Translate("Untitled"), settings.TitleFont, textBrush, bounds.Left, y);
+        DrawText(g, this.Title ?? settings.Title ?? TranslationProvider.Translate("Untitled"), settings.TitleFont, textBrush, bounds.Left, y);
         y += settings.TitleFont.GetHeight(g) + padding * 2;
 
         for (int i = 0; i < headers.Length; i++)
         {
-          g.DrawString(TranslationProvider.Translate(headers[i]), settings.HeaderFont, textBrush, bounds.Left + i * swatchWidth + (i == 0 ? 0 : padding), y);
+          DrawText(g, TranslationProvider.Translate(headers[i]), settings.HeaderFont, textBrush, bounds.Left + i * swatchWidth + (i == 0 ? 0 : padding), y);
         }
 
         y += settings.HeaderFont.GetHeight(g) + padding;
@@ -95,7 +108,7 @@ namespace Cyotek.ColorPaletteEditor
 
           for (int i = 0; i < values.Length; i++)
           {
-            g.DrawString(values[i], settings.BodyFont, textBrush, bounds.Left + (i + 1) * swatchWidth + padding, y + (rowHeight - settings.BodyFont.GetHeight(g)) / 2);
+            DrawText(g, values[i], settings.BodyFont, textBrush, bounds.Left + (i + 1) * swatchWidth + padding, y + (rowHeight - settings.BodyFont.GetHeight(g)) / 2);
           }
 
           y += rowHeight + padding;
@@ -103,6 +116,16 @@ namespace Cyotek.ColorPaletteEditor
         }
 
         e.HasMorePages = _index < count;
+      }
+    }
+
+    /// <summary>Text as a shape: Mono's printer output places strings drawn with DrawString at another scale than shapes.</summary>
+    private static void DrawText(Graphics g, string text, Font font, Brush brush, float x, float y)
+    {
+      using (GraphicsPath path = new GraphicsPath())
+      {
+        path.AddString(text, font.FontFamily, (int)font.Style, font.SizeInPoints * 100 / 72, new PointF(x, y), StringFormat.GenericDefault);
+        g.FillPath(brush, path);
       }
     }
   }

@@ -49,7 +49,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
         Assert.InRange(control.Zoom, 0.1, 1.9);
         All<Button>(Field<PrintOptions>(form, "printOptions")).Single(b => b.Text == "Print").PerformClick();
         Assert.False(form.Visible);
-      }, dialog => ((RadioButton)dialog.Controls.Find("zoom50RadioButton", true)[0]).Checked = true);
+      }, dialog => Field<RadioButton>(dialog, "zoom50RadioButton").Checked = true);
 
       Assert.Contains(Session.Counters.Keys, key => key.Contains("A4"));
     }
@@ -57,7 +57,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
     [Fact]
     public void PrintOptions_RefreshRedrawsWithSettingsKeptForNextTime()
     {
-      int height = 0;
+      List<int> heights = new List<int>();
 
       this.NewPalette(60);
       this.Preview(form =>
@@ -65,17 +65,93 @@ namespace Cyotek.ColorPaletteEditor.Tests
         Field<ToolStripButton>(form, "refreshButton").PerformClick();
         this.WaitForPages(form);
         Assert.Equal(3, Field<int>(form, "_pageCount"));
-        Field<ToolStripButton>(form, "refreshButton").PerformClick();
-      }, dialog => Field<IntegerUpDown>(dialog, "_swatchHeightUpDown").Value = height == 0 ? 40 : height = Field<IntegerUpDown>(dialog, "_swatchHeightUpDown").Value);
+      }, dialog =>
+      {
+        heights.Add(Field<IntegerUpDown>(dialog, "_swatchHeightUpDown").Value);
+        Field<IntegerUpDown>(dialog, "_swatchHeightUpDown").Value = 40;
+      });
+      this.Preview(form => Field<ToolStripButton>(form, "refreshButton").PerformClick(), dialog => heights.Add(Field<IntegerUpDown>(dialog, "_swatchHeightUpDown").Value));
 
-      Assert.Equal(40, height);
+      Assert.Equal(new[] { 24, 40 }, heights);
     }
 
     [Fact]
-    public void PageSetup_LandscapeShowsInPreview()
+    public void PageSetup_LandscapeChosenShowsInPreview()
     {
       this.NewPalette(60);
-      _program.Answer(DialogResult.OK, () => { }); // TODO
+      this.Drive(() => ((IActionProcessor)_program.Form).Execute(ApplicationAction.PageSetup), dialog => All<RadioButton>(dialog).First(r => r.Text.Replace("&", "").Contains("Landscape")).Checked = true);
+
+      this.Preview(form =>
+      {
+        PreviewPageInfo page = Render(form.Document)[0];
+
+        Assert.True(page.PhysicalSize.Width > page.PhysicalSize.Height);
+      });
+    }
+
+    [Fact]
+    public void SwatchPrinter_PagesAsManyAsThePaletteNeedsEachTime()
+    {
+      SwatchPrinter printer = new SwatchPrinter { ColorPalette = new ColorPalette() };
+
+      Assert.Single(Render(printer.Document));
+      printer.ColorPalette.Update(Enumerable.Range(0, 60).Select(i => new ColorEntry(Color.FromArgb(i, i, i))));
+      Assert.Equal(2, Render(printer.Document).Length);
+      Assert.Equal(2, Render(printer.Document).Length);
+    }
+
+    [Fact]
+    public void PageBox_RefusesPageOutOfRange()
+    {
+      this.NewPalette(60);
+      this.Preview(form =>
+      {
+        this.EnterPage(form, "2");
+        this.EnterPage(form, "3"); // one refusal only: Mono's beeps in quick succession keep the process from ending
+        Assert.Equal(1, Field<PrintPreviewControl>(form, "printControl").StartPage);
+      });
+    }
+
+    [Fact]
+    public void ZoomDialog_RefusesZoomOutOfRange()
+    {
+      List<string> messages = _program.Answer(DialogResult.OK, () =>
+      {
+        using (ZoomDialog dialog = new ZoomDialog(1) { ZoomLevel = 50 })
+        {
+          dialog.Show();
+          Field<Button>(dialog, "okButton").PerformClick();
+          Assert.Equal(DialogResult.None, dialog.DialogResult);
+        }
+      });
+
+      Assert.Contains("between 10% and 1000%", messages.Single());
+    }
+
+    [Fact]
+    public void Presets_SaveLoadAndReportMissingFile()
+    {
+      List<string> messages = _program.Answer(DialogResult.OK, () =>
+      {
+        using (PrintOptionsDialog dialog = new PrintOptionsDialog(new PrintSettings()))
+        {
+          PresetCommandBar bar = Field<PresetCommandBar>(dialog, "_presetCommandBar");
+          IntegerUpDown height = Field<IntegerUpDown>(dialog, "_swatchHeightUpDown");
+
+          dialog.Show();
+          Application.DoEvents();
+          height.Value = 33;
+          bar.Save("Tall");
+          height.Value = 50;
+          Assert.True(bar.SelectPreset("Tall"));
+          Assert.Equal(33, dialog.Settings.SwatchHeight);
+          Assert.Equal(33, height.Value);
+          File.Delete(Path.Combine(PresetManager.PresetPath, SwatchPrinter.PresetCategory, "Tall.preset"));
+          Assert.False(bar.SelectPreset("Tall"));
+        }
+      });
+
+      Assert.Contains("Tall.preset\" does not exist", messages.Single());
     }
 
     private void NewPalette(int count)
@@ -102,8 +178,21 @@ namespace Cyotek.ColorPaletteEditor.Tests
       }
     }
 
-    /// <summary>Runs File > Print and, once the preview has counted its pages, the steps on it; then closes it. The other windows that open get `dialog` and then OK.</summary>
-    private void Preview(Action<PrintPreviewForm> steps, Action<Form> dialog = null)
+    /// <summary>Runs File > Print and, once the preview has counted its pages, the steps on it; the other windows that open get `dialog`.</summary>
+    private void Preview(Action<PrintPreviewForm> steps, Action<Form> dialog = null) => this.Drive(() => ((IActionProcessor)_program.Form).Execute(ApplicationAction.Print), form =>
+    {
+      if (form is PrintPreviewForm preview)
+      {
+        steps(preview);
+      }
+      else
+      {
+        dialog?.Invoke(form);
+      }
+    });
+
+    /// <summary>Runs the body on the program's thread; each modal window it opens, once ready, gets `handle` and then OK (a preview is closed).</summary>
+    private void Drive(Action body, Action<Form> handle)
     {
       Exception error = null;
       HashSet<Form> seen = new HashSet<Form>();
@@ -115,34 +204,34 @@ namespace Cyotek.ColorPaletteEditor.Tests
           timer.Tick += (sender, e) =>
           {
             Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            bool ready = form is PrintPreviewForm ? Field<int>(form, "_pageCount") > 0 : !(form is PrintOptionsDialog) || Field<PresetCommandBar>(form, "_presetCommandBar").PresetManager != null;
 
-            if (form is PrintPreviewForm preview && Field<int>(form, "_pageCount") > 0 && seen.Add(form))
+            if (form != null && ready && seen.Add(form))
             {
               form.BeginInvoke((Action)(() =>
               {
                 try
                 {
-                  steps(preview);
+                  handle(form);
                 }
                 catch (Exception ex)
                 {
-                  error = ex;
+                  error = error ?? ex;
                 }
 
-                form.Close();
-              }));
-            }
-            else if (form != null && !(form is PrintPreviewForm) && !(form is PrintOptionsDialog && Field<PresetCommandBar>(form, "_presetCommandBar").PresetManager == null) && seen.Add(form))
-            {
-              form.BeginInvoke((Action)(() =>
-              {
-                dialog?.Invoke(form);
-                All<Button>(form).First(b => b.Text == "OK").PerformClick();
+                if (form is PrintPreviewForm)
+                {
+                  form.Close();
+                }
+                else
+                {
+                  All<Button>(form).First(b => b.Text == "OK").PerformClick();
+                }
               }));
             }
           };
           timer.Start();
-          ((IActionProcessor)_program.Form).Execute(ApplicationAction.Print);
+          body();
         }
       });
 
@@ -150,6 +239,18 @@ namespace Cyotek.ColorPaletteEditor.Tests
       {
         throw new Exception(error.Message, error);
       }
+    }
+
+    private static PreviewPageInfo[] Render(PrintDocument document)
+    {
+      PrintController controller = document.PrintController;
+      PreviewPrintController preview = new PreviewPrintController();
+
+      document.PrintController = preview;
+      document.Print();
+      document.PrintController = controller;
+
+      return preview.GetPreviewPageInfo();
     }
 
     private static IEnumerable<T> All<T>(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => All<T>(c).Concat(c is T t ? new[] { t } : new T[0]));
