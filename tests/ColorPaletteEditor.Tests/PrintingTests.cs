@@ -86,6 +86,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
         PreviewPageInfo page = Render(form.Document)[0];
 
         Assert.True(page.PhysicalSize.Width > page.PhysicalSize.Height);
+        form.Document.DefaultPageSettings.Landscape = false;
       });
     }
 
@@ -156,7 +157,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
 
     private void NewPalette(int count)
     {
-      _program.Run(() =>
+      _program.Answer(DialogResult.No, () =>
       {
         ServiceManager.Current.CommandManager[typeof(NewFileCommand)].Execute(CommandSource.ApplicationApi);
         _program.Form.Palette.Update(Enumerable.Range(0, count).Select(i => new ColorEntry(Color.FromArgb(i * 4, 255 - i * 4, i), "Colour " + i)));
