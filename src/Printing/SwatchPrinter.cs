@@ -39,20 +39,31 @@ namespace Cyotek.ColorPaletteEditor
 
     public ColorPalette ColorPalette { get; set; }
 
-    public PrintDocument Document { get; } = new PrintDocument();
+    /// <summary>The document, handed out with a plain controller: Mono's preview keeps any preview controller left on it by a former preview.</summary>
+    public PrintDocument Document
+    {
+      get
+      {
+        _document.PrintController = new StandardPrintController();
+
+        return _document;
+      }
+    }
 
     public PrintSettings Settings { get; set; } = new PrintSettings();
+
+    private readonly PrintDocument _document = new PrintDocument();
 
     private int _index;
 
     public SwatchPrinter()
     {
-      this.Document.BeginPrint += (sender, e) => _index = 0;
-      this.Document.PrintPage += this.PrintPage;
-      this.Document.QueryPageSettings += (sender, e) =>
+      _document.BeginPrint += (sender, e) => _index = 0;
+      _document.PrintPage += this.PrintPage;
+      _document.QueryPageSettings += (sender, e) =>
       {
         // Mono's preview sizes its pages by the paper alone: give it the paper turned for landscape
-        if (e.PageSettings.Landscape && this.Document.PrintController?.IsPreview == true)
+        if (e.PageSettings.Landscape && _document.PrintController?.IsPreview == true)
         {
           PaperSize paper = e.PageSettings.PaperSize;
 

@@ -321,7 +321,7 @@ namespace Cyotek.ColorPaletteEditor.Client
 
         Session.IncrementCounter(Resources.USAGE_COUNT_TEMPLATE, document.DefaultPageSettings.PaperSize.PaperName);
 
-        document.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController()); // Mono's PrintPreviewControl leaves its preview controller on the document
+        document.PrintController = new StandardPrintController(); // Mono's PrintPreviewControl leaves its preview controller on the document
         document.Print();
         this.Close();
       }
