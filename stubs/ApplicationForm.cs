@@ -266,7 +266,7 @@ namespace Cyotek.ApplicationServices.Windows.Forms
 
     protected virtual void OnFormInitialized(EventArgs eventArgs)
     {
-      TabControl[] hosts = this.GetControls(this).OfType<TabbedViewHost>().ToArray();
+      TabControl[] hosts = GetControls(this).OfType<TabbedViewHost>().ToArray();
 
       foreach (Type type in ServiceManager.Current.GetService<IViewerManager>().ViewTypes)
       {
@@ -361,7 +361,7 @@ namespace Cyotek.ApplicationServices.Windows.Forms
       settings.Save();
     }
 
-    private IEnumerable<Control> GetControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(this.GetControls(c)));
+    internal static IEnumerable<Control> GetControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(GetControls(c)));
 
     private void UpdateTitle() => this.Text = string.Format("{0}{1} - {2}", Path.GetFileName(this.FileName ?? "Untitled"), this.IsDirty ? "*" : string.Empty, this.Application.ProductName);
   }

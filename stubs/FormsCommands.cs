@@ -200,14 +200,12 @@ namespace Cyotek.ApplicationServices.Windows.Forms
     {
       bool dark = name == nameof(ThemeName.Dark);
 
-      foreach (Control control in new[] { form }.Concat(GetControls(form).Where(c => c is System.Windows.Forms.ToolStrip || c is ToolStripPanel || c is ToolStripContentPanel)))
+      foreach (Control control in new[] { form }.Concat(ApplicationForm.GetControls(form).Where(c => c is System.Windows.Forms.ToolStrip || c is ToolStripPanel || c is ToolStripContentPanel)))
       {
         control.BackColor = dark ? Color.FromArgb(45, 45, 48) : Color.Empty;
         control.ForeColor = dark ? Color.Gainsboro : Color.Empty;
       }
     }
-
-    private static IEnumerable<Control> GetControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(GetControls(c)));
   }
 
   /// <summary>Lists the recent files; choosing one runs the command with its name.</summary>
