@@ -173,9 +173,9 @@ namespace Cyotek.ApplicationServices.Windows.Forms.Commands
     /// <summary>Shows the name and version of the product (the main window's assembly).</summary>
     public override void Execute(CommandSource source, params object[] args)
     {
-      FileVersionInfo product = FileVersionInfo.GetVersionInfo(Form.GetType().Assembly.Location);
+      ServicesApplication application = ServiceManager.Current.Application;
 
-      MessageWindow.Show(string.Format("{0}\n{1} {2}", product.ProductName, TranslationProvider.Translate("Version"), product.ProductVersion), this.Text.Replace("&", string.Empty).TrimEnd('.'), MessageBoxIcon.Information);
+      MessageWindow.Show(string.Format("{0}\n{1} {2}", application.ProductName, TranslationProvider.Translate("Version"), application.ProductVersion), this.Text.Replace("&", string.Empty).TrimEnd('.'), MessageBoxIcon.Information);
     }
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Cyotek.ApplicationServices;
@@ -195,40 +194,18 @@ namespace Cyotek.ColorPaletteEditor.ApplicationServices.Commands
 
     public override void Execute(CommandSource source, params object[] args)
     {
-      string fileName = args.Length != 0 ? args[0]?.ToString() : null;
+      string fileName = args.Length != 0 ? args[0]?.ToString() : FileAsk.Open(SerializationManager.DefaultOpenFilter, false)?[0];
       string caption = TranslationProvider.Translate("Compare palettes");
-      ColorContainerSerializer serializer;
-      ColorCollection other;
+      ColorPalette other = null;
 
-      if (fileName == null)
+      if (fileName != null && !PaletteOpener.OpenPalette(fileName, out other))
       {
-        using (OpenFileDialog dialog = new OpenFileDialog { Filter = SerializationManager.DefaultOpenFilter })
-        {
-          fileName = dialog.ShowDialog(Form) == DialogResult.OK ? dialog.FileName : null;
-        }
+        MessageWindow.Show(fileName + "\n" + TranslationProvider.Translate("The file is not a palette of a known format."), caption, MessageBoxIcon.Error);
       }
-
-      if (fileName == null)
+      else if (other != null)
       {
-        return;
+        MessageWindow.Show(Compare(App.Palette.Palette, other.Palette), caption, MessageBoxIcon.Information);
       }
-
-      serializer = SerializationManager.GetSerializer(fileName, SerializationManager.ReadableProviders);
-
-      try
-      {
-        using (Stream stream = File.OpenRead(fileName))
-        {
-          other = serializer?.Read(stream) ?? throw new InvalidDataException(TranslationProvider.Translate("The file is not a palette of a known format."));
-        }
-      }
-      catch (Exception ex) when (ex is InvalidDataException || ex is IOException || ex is UnauthorizedAccessException)
-      {
-        MessageWindow.Show(fileName + "\n" + ex.Message, caption, MessageBoxIcon.Error);
-        return;
-      }
-
-      MessageWindow.Show(Compare(App.Palette.Palette, other), caption, MessageBoxIcon.Information);
     }
 
     private static string Compare(ColorCollection palette, ColorCollection other)
