@@ -193,17 +193,61 @@ namespace Cyotek.ApplicationServices.Windows.Forms
     Dark
   }
 
-  /// <summary>Colours the window, its tool strips and their panels; the other controls take the window's colours.</summary>
+  /// <summary>Colours the window, its tool strips and their panels, and the views' tab pages; the other controls take their colours.</summary>
   public static class Theme
   {
     public static void Apply(Form form, string name)
     {
       bool dark = name == nameof(ThemeName.Dark);
 
-      foreach (Control control in new[] { form }.Concat(ApplicationForm.GetControls(form).Where(c => c is System.Windows.Forms.ToolStrip || c is ToolStripPanel || c is ToolStripContentPanel)))
+      Color back = dark ? Color.FromArgb(45, 45, 48) : Color.Empty;
+      Color fore = dark ? Color.Gainsboro : Color.Empty;
+
+      foreach (Control control in new[] { form }.Concat(ApplicationForm.GetControls(form).Where(c => c is System.Windows.Forms.ToolStrip || c is ToolStripPanel || c is ToolStripContentPanel || c is TabPage)))
       {
-        control.BackColor = dark ? Color.FromArgb(45, 45, 48) : Color.Empty;
-        control.ForeColor = dark ? Color.Gainsboro : Color.Empty;
+        // Mono's tool strips hide Control's colours with their own, which have no ambient default
+        if (control is System.Windows.Forms.ToolStrip strip)
+        {
+          strip.BackColor = dark ? back : SystemColors.Control;
+          strip.ForeColor = dark ? fore : SystemColors.ControlText;
+
+          if (dark)
+          {
+            strip.Renderer = new Renderer();
+          }
+          else
+          {
+            strip.RenderMode = strip is StatusStrip ? ToolStripRenderMode.System : ToolStripRenderMode.ManagerRenderMode;
+          }
+        }
+        else
+        {
+          control.BackColor = back;
+          control.ForeColor = fore;
+        }
+      }
+    }
+
+    /// <summary>Paints a tool strip in its own colours (Mono's renderers paint their own).</summary>
+    private sealed class Renderer : ToolStripProfessionalRenderer
+    {
+      protected override void OnRenderToolStripBackground(ToolStripRenderEventArgs e)
+      {
+        using (Brush brush = new SolidBrush(e.BackColor))
+        {
+          e.Graphics.FillRectangle(brush, e.AffectedBounds);
+        }
+      }
+
+      // a selected or pressed item keeps the light highlight: its text stays dark
+      protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
+      {
+        if (e.Item.Selected || e.Item.Pressed)
+        {
+          e.TextColor = SystemColors.ControlText;
+        }
+
+        base.OnRenderItemText(e);
       }
     }
   }

@@ -107,10 +107,10 @@ namespace Cyotek.ColorPaletteEditor.Tests
 
       _program.Run(() =>
       {
-        Assert.Equal(Color.FromArgb(45, 45, 48), _program.Form.BackColor);
+        Assert.True(this.Shown().Strip.GetBrightness() < 0.3 && this.Shown().Page.GetBrightness() < 0.3 && this.Shown().Label.GetBrightness() > 0.7);
         Assert.Equal(220, this.Splitter.SplitterDistance);
         Run(typeof(ThemeCommand), "Light");
-        Assert.NotEqual(Color.FromArgb(45, 45, 48), _program.Form.BackColor);
+        Assert.True(this.Shown().Strip.GetBrightness() > 0.7 && this.Shown().Page.GetBrightness() > 0.7 && this.Shown().Label.GetBrightness() < 0.3);
       });
     }
 
@@ -154,6 +154,20 @@ namespace Cyotek.ColorPaletteEditor.Tests
     private Windows.Forms.SwatchGrid Grid => _program.Form.Views.OfType<PaletteView>().Single().Grid;
 
     private SplitContainer Splitter => _program.Form.Controls.Find("_mainSplitter", true).OfType<SplitContainer>().Single();
+
+    /// <summary>The colours shown: the Palette toolbar's background as drawn, the Edit color view's tab page and its first label.</summary>
+    private (Color Strip, Color Page, Color Label) Shown()
+    {
+      ToolStrip strip = _program.Form.Controls.Find("Palette", true).OfType<ToolStrip>().Single();
+      Control view = _program.Form.Views.Single(v => v.Name == "EditColor");
+
+      using (Bitmap bitmap = new Bitmap(strip.Width, strip.Height))
+      {
+        strip.DrawToBitmap(bitmap, new Rectangle(Point.Empty, strip.Size));
+
+        return (bitmap.GetPixel(strip.Width - 2, strip.Height / 2), view.Parent.BackColor, view.Controls[0].Controls.OfType<Label>().First().ForeColor);
+      }
+    }
 
     private static void Run(Type command, params object[] args) => ServiceManager.Current.CommandManager[command].Execute(CommandSource.ApplicationApi, args);
 

@@ -160,7 +160,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       IPaletteEditorSettings settings = (IPaletteEditorSettings)ServiceManager.Current.Settings;
       UiSettingGroupPage result;
 
-      result = new UiSettingGroupPage("Undo", TranslationProvider.Translate("Recent files"), "Undo.ico");
+      result = new UiSettingGroupPage("Undo", TranslationProvider.Translate("Undo"), "Undo.ico");
 
       UiSettingGroup group;
 
