@@ -40,7 +40,7 @@ namespace Cyotek.ApplicationServices.Windows.Forms
 
     private bool _isDirty;
 
-    private string _saveFilter;
+    private FileCommand _saveCommand;
 
     public ApplicationForm()
     {
@@ -161,17 +161,8 @@ namespace Cyotek.ApplicationServices.Windows.Forms
         switch (MessageWindow.Show(TranslationProvider.TranslateFormat("SaveChangesMessage", Path.GetFileName(this.FileName ?? "Untitled")), this.Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
         {
           case DialogResult.Yes:
-            string fileName = this.FileName;
-
-            if (fileName == null)
-            {
-              using (SaveFileDialog dialog = new SaveFileDialog { Filter = _saveFilter })
-              {
-                fileName = dialog.ShowDialog(this) == DialogResult.OK ? dialog.FileName : null;
-              }
-            }
-
-            result = fileName != null && this.SaveFileAsync(fileName).Result;
+            _saveCommand.Execute(CommandSource.Automatic);
+            result = !this.IsDirty;
             break;
           case DialogResult.Cancel:
             result = false;
@@ -240,9 +231,10 @@ namespace Cyotek.ApplicationServices.Windows.Forms
       command.Filter = filter;
       command.DefaultExtension = extension;
 
+      // the first save command given a filter (File > Save) answers the prompt to save changes
       if (!(command is OpenFileCommand))
       {
-        _saveFilter = filter;
+        _saveCommand = _saveCommand ?? command;
       }
     }
 

@@ -375,6 +375,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       if (result)
       {
         result = await base.SaveFileAsync(fileName);
+        this.UpdateColorSerializer();
       }
 
       return result;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -61,12 +62,40 @@ namespace Cyotek.ColorPaletteEditor.Tests
         Execute<SavePaletteAsCommand>(cyopal);
         Execute<SaveCopyAsCommand>(copy);
         Assert.Equal(cyopal, _program.Form.FileName);
+        Assert.Equal("Cyotek Color Palette", _program.Form.StatusBar.Buttons["ColorSerializer"].Text);
         Execute<OpenFileCommand>(pal);
         Assert.Equal(new[] { Color.Red, Color.Lime, Color.Blue, Color.FromArgb(1, 2, 3) }.Select(c => c.ToArgb()), _program.Form.Palette.Palette.Select(c => c.Color.ToArgb()));
         Execute<OpenFileCommand>(copy);
         Assert.Equal("Red", _program.Form.Palette[0].Name);
       });
     }
+
+    [Fact]
+    public void SavePrompt_UntitledPalette_WritesFormatOfChosenFilter()
+    {
+      string fileName = Path.Combine(_program.Folder, "asked.gpl");
+
+      _program.Answer(DialogResult.No, () =>
+      {
+        Execute<NewFileCommand>();
+        _program.Form.Palette.Add(Color.White);
+      });
+      _program.Answer(DialogResult.Yes, () => Execute<NewFileCommand>(), dialog =>
+      {
+        // Mono's file dialog: the type box, the name box, the Save button
+        Control[] controls = All(dialog).ToArray();
+
+        controls.OfType<ComboBox>().First(b => b.Items.Count != 0).SelectedItem = "GIMP Palette (*.gpl)";
+        controls.OfType<ComboBox>().First(b => b.Items.Count == 0).Text = fileName;
+        controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+      });
+
+      Assert.StartsWith("GIMP Palette", File.ReadAllText(fileName));
+      _program.Answer(DialogResult.No, () => Execute<OpenFileCommand>(fileName));
+      _program.Run(() => Assert.Equal(Color.White.ToArgb(), _program.Form.Palette.Palette.Last().Color.ToArgb()));
+    }
+
+    private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
     [Fact]
     public void Save_RefusesCountOutOfRange_AndCancelledConfirmationWritesNothing()

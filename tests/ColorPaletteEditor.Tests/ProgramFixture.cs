@@ -44,8 +44,8 @@ namespace Cyotek.ColorPaletteEditor.Tests
 
     public void Run(Action body) => this.Form.Invoke(body);
 
-    /// <summary>Runs the body on the program's thread, answering each modal window it opens; returns their messages.</summary>
-    public List<string> Answer(DialogResult answer, Action body)
+    /// <summary>Runs the body on the program's thread, answering each modal window it opens (other than messages, with fill where given); returns their messages.</summary>
+    public List<string> Answer(DialogResult answer, Action body, Action<Form> fill = null)
     {
       List<string> messages = new List<string>();
 
@@ -60,7 +60,15 @@ namespace Cyotek.ColorPaletteEditor.Tests
             if (dialog != null)
             {
               messages.Add((dialog as MessageWindow)?.Message ?? dialog.Text);
-              dialog.DialogResult = answer;
+
+              if (fill == null || dialog is MessageWindow)
+              {
+                dialog.DialogResult = answer;
+              }
+              else
+              {
+                fill(dialog);
+              }
             }
           };
           timer.Start();
