@@ -107,10 +107,13 @@ namespace Cyotek.ColorPaletteEditor.Tests
 
       _program.Run(() =>
       {
-        Assert.True(this.Shown().Strip.GetBrightness() < 0.3 && this.Shown().Page.GetBrightness() < 0.3 && this.Shown().Label.GetBrightness() > 0.7);
+        (Color Strip, Color Page, Color Label) shown = this.Shown();
+
+        Assert.True(shown.Strip.GetBrightness() < 0.3 && shown.Page.GetBrightness() < 0.3 && shown.Label.GetBrightness() > 0.7);
         Assert.Equal(220, this.Splitter.SplitterDistance);
         Run(typeof(ThemeCommand), "Light");
-        Assert.True(this.Shown().Strip.GetBrightness() > 0.7 && this.Shown().Page.GetBrightness() > 0.7 && this.Shown().Label.GetBrightness() < 0.3);
+        shown = this.Shown();
+        Assert.True(shown.Strip.GetBrightness() > 0.7 && shown.Page.GetBrightness() > 0.7 && shown.Label.GetBrightness() < 0.3);
       });
     }
 
