@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -83,19 +82,15 @@ namespace Cyotek.ColorPaletteEditor.Tests
       _program.Answer(DialogResult.Yes, () => Execute<NewFileCommand>(), dialog =>
       {
         // Mono's file dialog: the type box, the name box, the Save button
-        Control[] controls = All(dialog).ToArray();
-
-        controls.OfType<ComboBox>().First(b => b.Items.Count != 0).SelectedItem = "GIMP Palette (*.gpl)";
-        controls.OfType<ComboBox>().First(b => b.Items.Count == 0).Text = fileName;
-        controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+        ProgramFixture.All<ComboBox>(dialog).First(b => b.Items.Count != 0).SelectedItem = "GIMP Palette (*.gpl)";
+        ProgramFixture.All<ComboBox>(dialog).First(b => b.Items.Count == 0).Text = fileName;
+        ProgramFixture.All<Button>(dialog).First(b => b.Text == "Save").PerformClick();
       });
 
       Assert.StartsWith("GIMP Palette", File.ReadAllText(fileName));
       _program.Answer(DialogResult.No, () => Execute<OpenFileCommand>(fileName));
       _program.Run(() => Assert.Equal(Color.White.ToArgb(), _program.Form.Palette.Palette.Last().Color.ToArgb()));
     }
-
-    private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
     [Fact]
     public void Save_RefusesCountOutOfRange_AndCancelledConfirmationWritesNothing()

@@ -47,7 +47,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
         Assert.Equal(0.5, control.Zoom);
         zoom.SelectedIndex = 6;
         Assert.InRange(control.Zoom, 0.1, 1.9);
-        All<Button>(Field<PrintOptions>(form, "printOptions")).Single(b => b.Text == "Print").PerformClick();
+        ProgramFixture.All<Button>(Field<PrintOptions>(form, "printOptions")).Single(b => b.Text == "Print").PerformClick();
         Assert.False(form.Visible);
       }, dialog => Field<RadioButton>(dialog, "zoom50RadioButton").Checked = true);
 
@@ -79,7 +79,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
     public void PageSetup_LandscapeChosenShowsInPreview()
     {
       this.NewPalette(60);
-      this.Drive(() => ((IActionProcessor)_program.Form).Execute(ApplicationAction.PageSetup), dialog => All<RadioButton>(dialog).First(r => r.Text.Replace("&", "").Contains("Landscape")).Checked = true);
+      this.Drive(() => ((IActionProcessor)_program.Form).Execute(ApplicationAction.PageSetup), dialog => ProgramFixture.All<RadioButton>(dialog).First(r => r.Text.Replace("&", "").Contains("Landscape")).Checked = true);
 
       this.Preview(form =>
       {
@@ -226,7 +226,7 @@ namespace Cyotek.ColorPaletteEditor.Tests
                 }
                 else
                 {
-                  All<Button>(form).First(b => b.Text == "OK").PerformClick();
+                  ProgramFixture.All<Button>(form).First(b => b.Text == "OK").PerformClick();
                 }
               }));
             }
@@ -253,8 +253,6 @@ namespace Cyotek.ColorPaletteEditor.Tests
 
       return preview.GetPreviewPageInfo();
     }
-
-    private static IEnumerable<T> All<T>(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => All<T>(c).Concat(c is T t ? new[] { t } : new T[0]));
 
     private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
   }

@@ -40,6 +40,9 @@ namespace Cyotek.ColorPaletteEditor.Tests
       return fileName;
     }
 
+    /// <summary>The controls of type T within the parent, at any depth.</summary>
+    public static IEnumerable<T> All<T>(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => All<T>(c).Concat(c is T t ? new[] { t } : new T[0]));
+
     public T Run<T>(Func<T> body) => (T)this.Form.Invoke(body);
 
     public void Run(Action body) => this.Form.Invoke(body);
