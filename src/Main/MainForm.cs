@@ -512,7 +512,7 @@ namespace Cyotek.ColorPaletteEditor.Client
 
         if (serializer != null)
         {
-          this.StatusBar.Buttons["ColorSerializer"].Text = _colorPalette.Serializer.Name;
+          this.StatusBar.Buttons["ColorSerializer"].Text = serializer.Name;
         }
       }
     }

@@ -84,6 +84,9 @@ namespace Cyotek.ColorPaletteEditor.Tests
       this.Run<EditUndoCommand>();
       Assert.Equal(new[] { "#123456", "#00FF00", "#123456" }, this.Colors);
       Assert.Equal("#123456", _program.Run(() => Clipboard.GetText()));
+      this.Start(0, "#FF0000");
+      this.Run<EditDeleteCommand>();
+      Assert.Null(_program.Run(() => _program.Form.SelectedColor));
     }
 
     [Fact]

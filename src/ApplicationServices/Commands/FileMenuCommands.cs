@@ -103,7 +103,11 @@ namespace Cyotek.ColorPaletteEditor.ApplicationServices.Commands
     {
       string name = Ask.Text(args, "Templates", "Save the palette as the template:");
 
-      if (!string.IsNullOrWhiteSpace(name))
+      if (name?.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+      {
+        MessageWindow.Show(TranslationProvider.TranslateFormat("InvalidTemplateName", name), TranslationProvider.Translate("Templates"), MessageBoxIcon.Error);
+      }
+      else if (!string.IsNullOrWhiteSpace(name))
       {
         Directory.CreateDirectory(NewPaletteCommand.UserTemplatePath);
 

@@ -139,10 +139,7 @@ namespace Cyotek.ColorPaletteEditor.ApplicationServices.Views
     {
       _grid.Colors = _palette.Palette;
 
-      if (_palette.Count != 0)
-      {
-        SelectSwatch(Math.Min(Math.Max(App.SelectedColorIndex, 0), _palette.Count - 1));
-      }
+      SelectSwatch(_palette.Count != 0 ? Math.Min(Math.Max(App.SelectedColorIndex, 0), _palette.Count - 1) : -1);
     }
   }
 }

@@ -297,6 +297,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       if (this._printDocument != null)
       {
         this._pageCount = 0;
+        this._paperSize = System.Drawing.Size.Empty;
 
         this._printDocument.PrintPage += this.Document_PrintPage;
         this._printDocument.EndPrint += this.Document_EndPrint;
