@@ -1,7 +1,5 @@
-using System.Windows.Forms;
-
 internal struct DecodeEntry
 {
-    public int extra;
+    public int code;
     public int length;
 }

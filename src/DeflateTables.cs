@@ -1,24 +1,24 @@
 internal static class DeflateTables
 {
-    internal static readonly int[] io = { 16, 17, 18, 0, 8, 7, 9, 6, 10, 5, 11, 4, 12, 3, 13, 2, 14, 1, 15 };
+    internal static readonly int[] CodeLengthOrder = { 16, 17, 18, 0, 8, 7, 9, 6, 10, 5, 11, 4, 12, 3, 13, 2, 14, 1, 15 };
 
-    internal static readonly int[] ir =
+    internal static readonly int[] DistanceBases =
     {
         1, 2, 3, 4, 5, 7, 9, 13, 17, 25, 33, 49, 65, 97, 129, 193, 257, 385, 513, 769,
         1025, 1537, 2049, 3073, 4097, 6145, 8193, 12289, 16385, 24577
     };
 
-    internal static readonly int[] it =
+    internal static readonly int[] DistanceExtraBits =
     {
         0, 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6, 6, 7, 7, 8, 8,
         9, 9, 10, 10, 11, 11, 12, 12, 13, 13
     };
 
-    internal static readonly DecodeEntry[] ik;
+    internal static readonly DecodeEntry[] FixedLiteralCodes;
 
-    internal static readonly DecodeEntry[] il;
+    internal static readonly DecodeEntry[] FixedDistanceCodes;
 
-    internal static readonly HuffmanTables im;
+    internal static readonly HuffmanTables FixedTables;
 
     static DeflateTables()
     {
@@ -32,12 +32,12 @@ internal static class DeflateTables
         {
             distanceLengths[i] = 5;
         }
-        ik = iw(literalLengths);
-        il = iw(distanceLengths);
-        im = iy(ik, il);
+        FixedLiteralCodes = CreateEntries(literalLengths);
+        FixedDistanceCodes = CreateEntries(distanceLengths);
+        FixedTables = BuildTables(FixedLiteralCodes, FixedDistanceCodes);
     }
 
-    internal static void jb(int symbol, out int baseValue, out int extraBits)
+    internal static void GetLengthBase(int symbol, out int baseValue, out int extraBits)
     {
         if (symbol < 265)
         {
@@ -56,18 +56,18 @@ internal static class DeflateTables
         }
     }
 
-    internal static DecodeEntry[] iw(int[] lengths)
+    internal static DecodeEntry[] CreateEntries(int[] lengths)
     {
         DecodeEntry[] entries = new DecodeEntry[lengths.Length];
         for (int i = 0; i < lengths.Length; i++)
         {
             entries[i].length = lengths[i];
         }
-        ix(entries);
+        AssignCodes(entries);
         return entries;
     }
 
-    internal static void ix(DecodeEntry[] entries)
+    internal static void AssignCodes(DecodeEntry[] entries)
     {
         int code = 0;
         for (int bits = 1; bits <= 15; bits++)
@@ -82,13 +82,13 @@ internal static class DeflateTables
             }
             for (int i = 0; i < symbols.Count; i++)
             {
-                entries[symbols[i]].extra = code++;
+                entries[symbols[i]].code = code++;
             }
             code <<= 1;
         }
     }
 
-    internal static HuffmanNode iz(DecodeEntry[] entries)
+    internal static HuffmanNode BuildTree(DecodeEntry[] entries)
     {
         HuffmanNode root = new HuffmanNode();
         for (int i = 0; i < entries.Length; i++)
@@ -96,7 +96,7 @@ internal static class DeflateTables
             HuffmanNode node = root;
             for (int bit = entries[i].length - 1; bit >= 0; bit--)
             {
-                if (((entries[i].extra >> bit) & 1) == 0)
+                if (((entries[i].code >> bit) & 1) == 0)
                 {
                     node = node.Left ?? (node.Left = new HuffmanNode());
                 }
@@ -114,11 +114,11 @@ internal static class DeflateTables
         return root;
     }
 
-    internal static HuffmanTables iy(DecodeEntry[] lit, DecodeEntry[] dist)
+    internal static HuffmanTables BuildTables(DecodeEntry[] lit, DecodeEntry[] dist)
     {
         HuffmanTables tables = new HuffmanTables();
-        tables.LiteralTree = iz(lit);
-        tables.DistanceTree = iz(dist);
+        tables.LiteralTree = BuildTree(lit);
+        tables.DistanceTree = BuildTree(dist);
         return tables;
     }
 }

@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 internal sealed class HuffmanNode
 {
     internal bool IsLeaf;

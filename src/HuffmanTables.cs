@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 internal sealed class HuffmanTables
 {
     internal HuffmanNode LiteralTree;
