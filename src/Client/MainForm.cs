@@ -461,13 +461,13 @@ namespace Cyotek.ColorPaletteEditor.Client
       {
         dialog.Document = _swatchPrinter.Document;
 
-        dialog.Printing += this.PrintDialog_PrintPage;
+        dialog.Printing += this.PrintPreviewForm_Printing;
 
         dialog.ShowDialog(this);
       }
     }
 
-    private void PrintDialog_PrintPage(object sender, CancelEventArgs e)
+    private void PrintPreviewForm_Printing(object sender, CancelEventArgs e)
     {
       using (PrintOptionsDialog optionsDialog = new PrintOptionsDialog(_swatchPrinter.Settings))
       {
@@ -482,11 +482,7 @@ namespace Cyotek.ColorPaletteEditor.Client
 
     private void UpdateColorCount()
     {
-      ColorPalette palette;
-
-      palette = _colorPalette;
-
-      if (palette != null)
+      if (_colorPalette != null)
       {
         IToolbar statusBar;
 
@@ -500,15 +496,11 @@ namespace Cyotek.ColorPaletteEditor.Client
 
     private void UpdateColorSerializer()
     {
-      ColorPalette palette;
-
-      palette = _colorPalette;
-
       if (_colorPalette != null)
       {
         ColorContainerSerializer serializer;
 
-        serializer = palette.PendingSerializer ?? palette.Serializer;
+        serializer = _colorPalette.PendingSerializer ?? _colorPalette.Serializer;
 
         if (serializer != null)
         {

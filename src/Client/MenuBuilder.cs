@@ -189,22 +189,22 @@ namespace Cyotek.ColorPaletteEditor.Client
 
     private static void CreateToolsMenu(IMenu mainMenu, ICommandManager commands)
     {
-      const string OtherMenu = "Menu.Other";
-      IMenu other;
+      const string ToolsMenu = "Menu.Other";
+      IMenu tools;
 
-      other = mainMenu.AddMenu(OtherMenu, TranslationProvider.Translate("Too&ls", 't'));
+      tools = mainMenu.AddMenu(ToolsMenu, TranslationProvider.Translate("Too&ls", 't'));
 
-      other.AddMenuItem(commands[typeof(AddinManagerCommand)]);
-      other.AddMenuItem(null, Keys.None, new ExternalToolCommandToolStripMenuItem());
-      other.AddMenuItem(commands[typeof(ExternalToolsConfigurationCommand)]);
+      tools.AddMenuItem(commands[typeof(AddinManagerCommand)]);
+      tools.AddMenuItem(null, Keys.None, new ExternalToolCommandToolStripMenuItem());
+      tools.AddMenuItem(commands[typeof(ExternalToolsConfigurationCommand)]);
       
-      other.AddSeparator();
+      tools.AddSeparator();
 
-      other.AddMenuItem(commands[typeof(SubmitFileFormatCommand)]);
+      tools.AddMenuItem(commands[typeof(SubmitFileFormatCommand)]);
 
-      other.AddSeparator();
+      tools.AddSeparator();
 
-      other.AddMenuItem(commands[typeof(ToolsOptionsCommand)]);
+      tools.AddMenuItem(commands[typeof(ToolsOptionsCommand)]);
     }
 
     private static void CreateViewMenu(IMenu mainMenu, ICommandManager commands)
@@ -213,12 +213,12 @@ namespace Cyotek.ColorPaletteEditor.Client
       const string DisplayedMenu = "menu.View.Displayed";
 
       IMenu view;
-      ViewListCommand viewZoom;
+      ViewListCommand viewList;
 
       view = mainMenu.AddMenu(ViewMenu, TranslationProvider.Translate("Menu_Cashbook_View", 'v'));
 
-      viewZoom = (ViewListCommand)commands[typeof(ViewListCommand)]; 
-      viewZoom.Menu = view;
+      viewList = (ViewListCommand)commands[typeof(ViewListCommand)]; 
+      viewList.Menu = view;
 
       view.AddToggleMenu(commands[typeof(AlwaysOnTopToggleCommand)]);
 
@@ -234,7 +234,7 @@ namespace Cyotek.ColorPaletteEditor.Client
 
       view.AddSeparator();
 
-      view.AddMenuItem(viewZoom);
+      view.AddMenuItem(viewList);
 
       view.AddSeparator();
 

@@ -71,7 +71,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       // refreshButton
       // 
       this.refreshButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-      this.refreshButton.Image = Properties.Resources.StoredBitmapC;
+      this.refreshButton.Image = Properties.Resources.FindStock;
       this.refreshButton.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.refreshButton.Name = "refreshButton";
       this.refreshButton.Size = new System.Drawing.Size(23, 22);
@@ -92,7 +92,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       // previousPageButton
       // 
       this.previousPageButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-      this.previousPageButton.Image = Properties.Resources.StoredBitmapB;
+      this.previousPageButton.Image = Properties.Resources.FileViewerSettingsStock;
       this.previousPageButton.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.previousPageButton.Name = "previousPageButton";
       this.previousPageButton.Size = new System.Drawing.Size(23, 22);
@@ -117,7 +117,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       // nextPageButton
       // 
       this.nextPageButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-      this.nextPageButton.Image = Properties.Resources.StoredBitmapA;
+      this.nextPageButton.Image = Properties.Resources.Cyotek;
       this.nextPageButton.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.nextPageButton.Name = "nextPageButton";
       this.nextPageButton.Size = new System.Drawing.Size(23, 22);

@@ -234,9 +234,7 @@ namespace Cyotek.ColorPaletteEditor.Client
 
     private void GetDpi()
     {
-      var supported = this._resolution.IsEmpty;
-
-      if (supported)
+      if (this._resolution.IsEmpty)
       {
         int dpix;
         int dpiy;
@@ -362,9 +360,7 @@ namespace Cyotek.ColorPaletteEditor.Client
 
       double zoom;
 
-      var size2 = this._paperSize;
-
-      zoom = (size.Width - (MINIMUM_SPACING + SystemInformation.VerticalScrollBarWidth)) / (double) size2.Width;
+      zoom = (size.Width - (MINIMUM_SPACING + SystemInformation.VerticalScrollBarWidth)) / (double) this._paperSize.Width;
 
       this.ApplyZoom(zoom);
     }

@@ -20,10 +20,10 @@ namespace Cyotek.ColorPaletteEditor.Client
       statusBar.AddLabel("TotalCount", string.Empty);
       statusBar.AddLabel("ColorSerializer", string.Empty);
 
-      HookUpServices_FormatStatusbar();
+      FormatStatusLabels();
     }
 
-    private static void HookUpServices_FormatStatusbar()
+    private static void FormatStatusLabels()
     {
       ToolStripItemCollection items;
 

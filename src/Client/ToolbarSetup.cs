@@ -18,11 +18,11 @@ namespace Cyotek.ColorPaletteEditor.Client
       commandManager = ServiceManager.Current.CommandManager;
       toolbars = ServiceManager.Current.Application.Toolbars;
 
-      HookUpToolbars_MainToolbar(toolbars, commandManager);
-      HookUpToolbars_PaletteToolbar(toolbars, commandManager);
+      CreateMainToolbar(toolbars, commandManager);
+      CreatePaletteToolbar(toolbars, commandManager);
     }
 
-    private static void HookUpToolbars_MainToolbar(IToolbarCollection toolbars, ICommandManager commandManager)
+    private static void CreateMainToolbar(IToolbarCollection toolbars, ICommandManager commandManager)
     {
       IToolbar toolbar;
 
@@ -44,7 +44,7 @@ namespace Cyotek.ColorPaletteEditor.Client
       toolbar.AddSplitButton((IListCommand)commandManager[typeof(CopyColorCommand)]);
     }
 
-    private static void HookUpToolbars_PaletteToolbar(IToolbarCollection toolbars, ICommandManager commandManager)
+    private static void CreatePaletteToolbar(IToolbarCollection toolbars, ICommandManager commandManager)
     {
       IToolbar toolbar;
 

@@ -40,7 +40,7 @@ namespace Cyotek.ColorPaletteEditor.Client.Properties
             }
         }
 
-        internal static global::System.Drawing.Bitmap StoredBitmapA
+        internal static global::System.Drawing.Bitmap Cyotek
         {
             get
             {
@@ -49,7 +49,7 @@ namespace Cyotek.ColorPaletteEditor.Client.Properties
             }
         }
 
-        internal static global::System.Drawing.Bitmap StoredBitmapB
+        internal static global::System.Drawing.Bitmap FileViewerSettingsStock
         {
             get
             {
@@ -58,7 +58,7 @@ namespace Cyotek.ColorPaletteEditor.Client.Properties
             }
         }
 
-        internal static global::System.Drawing.Bitmap StoredBitmapC
+        internal static global::System.Drawing.Bitmap FindStock
         {
             get
             {
